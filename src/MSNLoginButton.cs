@@ -38,6 +38,7 @@ namespace tordeLio.Theme
                 b = new SolidBrush(bc);
                 e.Graphics.FillRectangle(b, My.Left, My.Top + 1, My.Width - 1, My.Height - 3);
                 e.Graphics.FillRectangle(b, My.Left + 1, My.Top, My.Width - 3, My.Height - 1);
+                b.Dispose();
                 bc = modColorFunctions.cRGB(7, 66, 131);
                 b = new SolidBrush(bc);
                 e.Graphics.FillRectangle(b, My.Left + 1, My.Top + 2, My.Width - 1, My.Height - 3);
@@ -55,6 +56,7 @@ namespace tordeLio.Theme
                 e.Graphics.FillRectangle(b, My.Left, My.Top + 1, My.Width - 1, My.Height - 3);
                 e.Graphics.FillRectangle(b, My.Left + 1, My.Top, My.Width - 3, My.Height - 1);
             }
+            b.Dispose();
 
         }
 
@@ -65,13 +67,16 @@ namespace tordeLio.Theme
 		private void DrawDisabledButtonBody(PaintEventArgs e) {
 			SolidBrush b = new SolidBrush(modColorFunctions.cRGB(176, 178, 191));
 			e.Graphics.FillRectangle(b, My.Left + 1, My.Top + 1, My.Width - 3, My.Height - 3);
+			b.Dispose();
 			b = new SolidBrush(modColorFunctions.cRGB(224, 226, 236));
 			e.Graphics.FillRectangle(b, My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 5);
+			b.Dispose();
 			Pen p = new Pen(modColorFunctions.cRGB(194, 197, 209));
 			float t = My.Left + 2;
 			float l = (My.Top + My.Height) - 4;
 
 			e.Graphics.DrawLine(p, t, l, My.Left + My.Width - 3, l);
+			p.Dispose();
 		}
 		
 		private void DrawFocusButtonBody(PaintEventArgs e) {
@@ -89,8 +94,10 @@ namespace tordeLio.Theme
 			LinearGradientBrush b;
 			Brush b3 = new SolidBrush(modColorFunctions.cRGB(123, 140, 196));
 			e.Graphics.FillRectangle(b3, My.Left + 2, My.Top + 2, My.Width - 3, My.Height - 3);
+			b3.Dispose();
 			b3 = new SolidBrush(Color.White);
 			e.Graphics.FillRectangle(b3, My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 5);
+			b3.Dispose();
 			c1 = Color.White;
 			c2 = modColorFunctions.cRGB(218, 225, 252);
 			b = new LinearGradientBrush(new Point(0, My.Top + 3), new Point(0, My.Top + My.Height - 2), c1, c2);
@@ -102,8 +109,9 @@ namespace tordeLio.Theme
 			b.InterpolationColors = cb;
 			b.GammaCorrection = true;
 			e.Graphics.FillRectangle(b, My.Left + 5, My.Top + 5, My.Width - 10, My.Height - 7);
+			b.Dispose();
 
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(186, 201, 245)), My.Left + My.Width - 3, My.Top + 4, My.Left + My.Width - 3, My.Top + My.Height - 3);
+			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, My.Left + My.Width - 3, My.Top + 4, My.Left + My.Width - 3, My.Top + My.Height - 3);
 			
 
 			// The underline is drawn one row lower than in DrawButtonBody, so the stripe moves
@@ -116,25 +124,25 @@ namespace tordeLio.Theme
 			// pw 20, with bands starting at Left+3, 23, 43 and 63.
 			float pw = (float)((My.Width - 4) / 4d);
 
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(249, 172, 20)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(152, 53, 3)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(7, 80, 143)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(17, 147, 49)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 
 			curl = My.Left + 3;
 			// The second stripe row sits one pixel above the first and uses lighter shades of the
 			// same four colours.
 			line = line - 1;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(251, 181, 42)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(236, 112, 102)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(39, 119, 209)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(36, 190, 74)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 		}
 	
 		private void DrawOverButtonBody(PaintEventArgs e) {
@@ -152,8 +160,10 @@ namespace tordeLio.Theme
 			LinearGradientBrush b;
 			Brush b3 = new SolidBrush(modColorFunctions.cRGB(238, 163, 53));
 			e.Graphics.FillRectangle(b3, My.Left + 1, My.Top + 1, My.Width - 3, My.Height - 3);
+			b3.Dispose();
 			b3 = new SolidBrush(Color.White);
 			e.Graphics.FillRectangle(b3, My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 5);
+			b3.Dispose();
 			c1 = Color.White;
 			c2 = modColorFunctions.cRGB(218, 225, 252);
 			b = new LinearGradientBrush(new Point(0, My.Top + 2), new Point(0, My.Top + My.Height - 3), c1, c2);
@@ -163,8 +173,9 @@ namespace tordeLio.Theme
 			b.InterpolationColors = cb;
 			b.GammaCorrection = true;
 			e.Graphics.FillRectangle(b, My.Left + 4, My.Top + 4, My.Width - 10, My.Height - 7);
+			b.Dispose();
 
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(186, 201, 245)), My.Left + My.Width - 4, My.Top + 3, My.Left + My.Width - 4, My.Top + My.Height - 4);
+			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, My.Left + My.Width - 4, My.Top + 3, My.Left + My.Width - 4, My.Top + My.Height - 4);
 			
 			float curl = My.Left + 2;
 			float line = My.Top + My.Height - 3;
@@ -172,23 +183,23 @@ namespace tordeLio.Theme
 			// further left.
 			float pw = (float)((My.Width - 4) / 4d);
 
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(249, 172, 20)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(152, 53, 3)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(7, 80, 143)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(17, 147, 49)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 
 			curl = My.Left + 2;
 			line = line - 1;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(251, 181, 42)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(236, 112, 102)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(39, 119, 209)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 			curl = curl + pw;
-			e.Graphics.DrawLine(new Pen(modColorFunctions.cRGB(36, 190, 74)), curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
 		}
 	
 		/// <summary>
@@ -222,6 +233,7 @@ namespace tordeLio.Theme
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(100, 127, 205)));
 					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 4, My.Top + 4, My.Width - 5, My.Height - 2), sf);
+					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(100, 127, 205));
 				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
@@ -234,6 +246,7 @@ namespace tordeLio.Theme
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(100, 127, 205)));
 					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
+					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(100, 127, 205));
 				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 2), sf);
@@ -242,10 +255,13 @@ namespace tordeLio.Theme
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(47, 74, 143)));
 					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
+					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(47, 74, 143));
 				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 2), sf);
 			}
+			b.Dispose();
+			sf.Dispose();
 
 			return null;
         }
