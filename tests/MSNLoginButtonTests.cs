@@ -13,6 +13,7 @@ namespace tordeLio.Theme.Tests
 		private static readonly Rectangle Box = new Rectangle(5, 5, 84, 23);
 		private const int Back = 0xFF00FF;
 		private const int Frame = 0x074283;
+		private static readonly Font Caption = new Font(FontFamily.GenericSansSerif, 9f, FontStyle.Bold);
 
 		private static Bitmap Paint(States state, bool textfx, string text) {
 			Bitmap bmp = new Bitmap(Box.Right + 5, Box.Bottom + 5);
@@ -21,7 +22,7 @@ namespace tordeLio.Theme.Tests
 				PaintEventArgs e = new PaintEventArgs(g, Box);
 				MSNLoginButton button = new MSNLoginButton(Box);
 				button.DrawTheme(e, state, textfx, Color.Magenta);
-				if (text != null) button.DrawText(e, state, text, new Font(FontFamily.GenericSansSerif, 9f, FontStyle.Bold));
+				if (text != null) button.DrawText(e, state, text, Caption);
 			}
 			return bmp;
 		}
