@@ -72,10 +72,10 @@ namespace tordeLio.Theme
 			e.Graphics.FillRectangle(b, My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 5);
 			b.Dispose();
 			Pen p = new Pen(modColorFunctions.cRGB(194, 197, 209));
-			float t = My.Left + 2;
-			float l = (My.Top + My.Height) - 4;
+			float left = My.Left + 2;
+			float line = (My.Top + My.Height) - 4;
 
-			e.Graphics.DrawLine(p, t, l, My.Left + My.Width - 3, l);
+			e.Graphics.DrawLine(p, left, line, My.Left + My.Width - 3, line);
 			p.Dispose();
 		}
 		
