@@ -11,7 +11,7 @@ namespace tordeLio.Theme
 	/// </summary>
 	public class MSNLoginButton
 	{
-		private Rectangle My;
+		private Rectangle Bounds;
 		private bool TextEffects;
 
 		/// <summary>
@@ -19,7 +19,7 @@ namespace tordeLio.Theme
 		/// paint target's coordinates.
 		/// </summary>
 		public MSNLoginButton(Rectangle Owner) {
-            My = Owner;
+            Bounds = Owner;
         }
 
 		/// <summary>
@@ -36,25 +36,25 @@ namespace tordeLio.Theme
             if (state == States.MouseDown) {
                 bc = Color.FromArgb(64, 7, 66, 131);
                 b = new SolidBrush(bc);
-                e.Graphics.FillRectangle(b, My.Left, My.Top + 1, My.Width - 1, My.Height - 3);
-                e.Graphics.FillRectangle(b, My.Left + 1, My.Top, My.Width - 3, My.Height - 1);
+                e.Graphics.FillRectangle(b, Bounds.Left, Bounds.Top + 1, Bounds.Width - 1, Bounds.Height - 3);
+                e.Graphics.FillRectangle(b, Bounds.Left + 1, Bounds.Top, Bounds.Width - 3, Bounds.Height - 1);
                 b.Dispose();
                 bc = modColorFunctions.cRGB(7, 66, 131);
                 b = new SolidBrush(bc);
-                e.Graphics.FillRectangle(b, My.Left + 1, My.Top + 2, My.Width - 1, My.Height - 3);
-                e.Graphics.FillRectangle(b, My.Left + 2, My.Top + 1, My.Width - 3, My.Height - 1);
+                e.Graphics.FillRectangle(b, Bounds.Left + 1, Bounds.Top + 2, Bounds.Width - 1, Bounds.Height - 3);
+                e.Graphics.FillRectangle(b, Bounds.Left + 2, Bounds.Top + 1, Bounds.Width - 3, Bounds.Height - 1);
             }
             else if (state == States.Disabled) {
                 bc = modColorFunctions.cRGB(117, 120, 138);
                 b = new SolidBrush(bc);
-                e.Graphics.FillRectangle(b, My.Left, My.Top + 1, My.Width - 1, My.Height - 3);
-                e.Graphics.FillRectangle(b, My.Left + 1, My.Top, My.Width - 3, My.Height - 1);
+                e.Graphics.FillRectangle(b, Bounds.Left, Bounds.Top + 1, Bounds.Width - 1, Bounds.Height - 3);
+                e.Graphics.FillRectangle(b, Bounds.Left + 1, Bounds.Top, Bounds.Width - 3, Bounds.Height - 1);
             }
             else {
                 bc = modColorFunctions.cRGB(7, 66, 131);
                 b = new SolidBrush(bc);
-                e.Graphics.FillRectangle(b, My.Left, My.Top + 1, My.Width - 1, My.Height - 3);
-                e.Graphics.FillRectangle(b, My.Left + 1, My.Top, My.Width - 3, My.Height - 1);
+                e.Graphics.FillRectangle(b, Bounds.Left, Bounds.Top + 1, Bounds.Width - 1, Bounds.Height - 3);
+                e.Graphics.FillRectangle(b, Bounds.Left + 1, Bounds.Top, Bounds.Width - 3, Bounds.Height - 1);
             }
             b.Dispose();
 
@@ -66,16 +66,16 @@ namespace tordeLio.Theme
 		/// </summary>
 		private void DrawDisabledButtonBody(PaintEventArgs e) {
 			SolidBrush b = new SolidBrush(modColorFunctions.cRGB(176, 178, 191));
-			e.Graphics.FillRectangle(b, My.Left + 1, My.Top + 1, My.Width - 3, My.Height - 3);
+			e.Graphics.FillRectangle(b, Bounds.Left + 1, Bounds.Top + 1, Bounds.Width - 3, Bounds.Height - 3);
 			b.Dispose();
 			b = new SolidBrush(modColorFunctions.cRGB(224, 226, 236));
-			e.Graphics.FillRectangle(b, My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 5);
+			e.Graphics.FillRectangle(b, Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 5, Bounds.Height - 5);
 			b.Dispose();
 			Pen p = new Pen(modColorFunctions.cRGB(194, 197, 209));
-			float left = My.Left + 2;
-			float line = (My.Top + My.Height) - 4;
+			float left = Bounds.Left + 2;
+			float line = (Bounds.Top + Bounds.Height) - 4;
 
-			e.Graphics.DrawLine(p, left, line, My.Left + My.Width - 3, line);
+			e.Graphics.DrawLine(p, left, line, Bounds.Left + Bounds.Width - 3, line);
 			p.Dispose();
 		}
 		
@@ -93,56 +93,56 @@ namespace tordeLio.Theme
 			ColorBlend cb = new ColorBlend();
 			LinearGradientBrush b;
 			Brush b3 = new SolidBrush(modColorFunctions.cRGB(123, 140, 196));
-			e.Graphics.FillRectangle(b3, My.Left + 2, My.Top + 2, My.Width - 3, My.Height - 3);
+			e.Graphics.FillRectangle(b3, Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 3, Bounds.Height - 3);
 			b3.Dispose();
 			b3 = new SolidBrush(Color.White);
-			e.Graphics.FillRectangle(b3, My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 5);
+			e.Graphics.FillRectangle(b3, Bounds.Left + 3, Bounds.Top + 3, Bounds.Width - 5, Bounds.Height - 5);
 			b3.Dispose();
 			c1 = Color.White;
 			c2 = modColorFunctions.cRGB(218, 225, 252);
-			b = new LinearGradientBrush(new Point(0, My.Top + 3), new Point(0, My.Top + My.Height - 2), c1, c2);
+			b = new LinearGradientBrush(new Point(0, Bounds.Top + 3), new Point(0, Bounds.Top + Bounds.Height - 2), c1, c2);
 			cb = new ColorBlend();
 			cb.Colors = new Color[] { c1, c1, c2 };
 			// The middle stop sits two pixels into the gradient, so the first two rows stay pure
 			// white before fading. For example, Height 23 gives 2 / 20 = 0.1.
-			cb.Positions = new float[] { 0, (float)(2d / (My.Height - 3)), 1 };
+			cb.Positions = new float[] { 0, (float)(2d / (Bounds.Height - 3)), 1 };
 			b.InterpolationColors = cb;
 			b.GammaCorrection = true;
-			e.Graphics.FillRectangle(b, My.Left + 5, My.Top + 5, My.Width - 10, My.Height - 7);
+			e.Graphics.FillRectangle(b, Bounds.Left + 5, Bounds.Top + 5, Bounds.Width - 10, Bounds.Height - 7);
 			b.Dispose();
 
-			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, My.Left + My.Width - 3, My.Top + 4, My.Left + My.Width - 3, My.Top + My.Height - 3);
+			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, Bounds.Left + Bounds.Width - 3, Bounds.Top + 4, Bounds.Left + Bounds.Width - 3, Bounds.Top + Bounds.Height - 3);
 			
 
 			// The underline is drawn one row lower than in DrawButtonBody, so the stripe moves
 			// with the pressed body.
-			float curl = My.Left + 3;
-			float line = My.Top + My.Height - 2;
+			float curl = Bounds.Left + 3;
+			float line = Bounds.Top + Bounds.Height - 2;
 			// A quarter of the inner width. Each later segment starts pw further right but still
 			// runs to the right end, so it paints over the earlier one. That leaves four equal
 			// colour bands, and the drawing order must stay as it is. For example, Width 84 gives
 			// pw 20, with bands starting at Left+3, 23, 43 and 63.
-			float pw = (float)((My.Width - 4) / 4d);
+			float pw = (float)((Bounds.Width - 4) / 4d);
 
-			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 
-			curl = My.Left + 3;
+			curl = Bounds.Left + 3;
 			// The second stripe row sits one pixel above the first and uses lighter shades of the
 			// same four colours.
 			line = line - 1;
-			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 		}
 	
 		private void DrawOverButtonBody(PaintEventArgs e) {
@@ -159,47 +159,47 @@ namespace tordeLio.Theme
 			ColorBlend cb = new ColorBlend();
 			LinearGradientBrush b;
 			Brush b3 = new SolidBrush(modColorFunctions.cRGB(238, 163, 53));
-			e.Graphics.FillRectangle(b3, My.Left + 1, My.Top + 1, My.Width - 3, My.Height - 3);
+			e.Graphics.FillRectangle(b3, Bounds.Left + 1, Bounds.Top + 1, Bounds.Width - 3, Bounds.Height - 3);
 			b3.Dispose();
 			b3 = new SolidBrush(Color.White);
-			e.Graphics.FillRectangle(b3, My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 5);
+			e.Graphics.FillRectangle(b3, Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 5, Bounds.Height - 5);
 			b3.Dispose();
 			c1 = Color.White;
 			c2 = modColorFunctions.cRGB(218, 225, 252);
-			b = new LinearGradientBrush(new Point(0, My.Top + 2), new Point(0, My.Top + My.Height - 3), c1, c2);
+			b = new LinearGradientBrush(new Point(0, Bounds.Top + 2), new Point(0, Bounds.Top + Bounds.Height - 3), c1, c2);
 			cb = new ColorBlend();
 			cb.Colors = new Color[] { c1, c1, c2 };
-			cb.Positions = new float[] { 0, (float)(2d / (My.Height - 3)), 1 };
+			cb.Positions = new float[] { 0, (float)(2d / (Bounds.Height - 3)), 1 };
 			b.InterpolationColors = cb;
 			b.GammaCorrection = true;
-			e.Graphics.FillRectangle(b, My.Left + 4, My.Top + 4, My.Width - 10, My.Height - 7);
+			e.Graphics.FillRectangle(b, Bounds.Left + 4, Bounds.Top + 4, Bounds.Width - 10, Bounds.Height - 7);
 			b.Dispose();
 
-			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, My.Left + My.Width - 4, My.Top + 3, My.Left + My.Width - 4, My.Top + My.Height - 4);
+			using (Pen p = new Pen(modColorFunctions.cRGB(186, 201, 245))) e.Graphics.DrawLine(p, Bounds.Left + Bounds.Width - 4, Bounds.Top + 3, Bounds.Left + Bounds.Width - 4, Bounds.Top + Bounds.Height - 4);
 			
-			float curl = My.Left + 2;
-			float line = My.Top + My.Height - 3;
+			float curl = Bounds.Left + 2;
+			float line = Bounds.Top + Bounds.Height - 3;
 			// Uses the same quarter-width banding as DrawDownButtonBody, starting one pixel
 			// further left.
-			float pw = (float)((My.Width - 4) / 4d);
+			float pw = (float)((Bounds.Width - 4) / 4d);
 
-			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(249, 172, 20))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(152, 53, 3))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(7, 80, 143))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(17, 147, 49))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 
-			curl = My.Left + 2;
+			curl = Bounds.Left + 2;
 			line = line - 1;
-			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(251, 181, 42))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(236, 112, 102))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(39, 119, 209))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 			curl = curl + pw;
-			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, My.Left + My.Width - 3, line);
+			using (Pen p = new Pen(modColorFunctions.cRGB(36, 190, 74))) e.Graphics.DrawLine(p, curl, line, Bounds.Left + Bounds.Width - 3, line);
 		}
 	
 		/// <summary>
@@ -224,7 +224,7 @@ namespace tordeLio.Theme
 			sf.Trimming = StringTrimming.EllipsisCharacter;
 			SizeF size;
 			// Measures the caption inside the frame, one pixel in from each side.
-			size = e.Graphics.MeasureString(text, font, new SizeF(My.Width - 2, My.Height - 2), sf);
+			size = e.Graphics.MeasureString(text, font, new SizeF(Bounds.Width - 2, Bounds.Height - 2), sf);
 			text += "                    ";
 			// When text effects are on, a 25% alpha copy (64 of 255) is drawn one pixel down and
 			// right before the solid text, giving a soft shadow. The pressed state shifts both
@@ -232,33 +232,33 @@ namespace tordeLio.Theme
 			if (s == States.MouseDown) {
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(100, 127, 205)));
-					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 4, My.Top + 4, My.Width - 5, My.Height - 2), sf);
+					e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 4, Bounds.Top + 4, Bounds.Width - 5, Bounds.Height - 2), sf);
 					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(100, 127, 205));
-				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
+				e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 3, Bounds.Top + 3, Bounds.Width - 5, Bounds.Height - 2), sf);
 			}
 			else if (s == States.Disabled) {
 				b = new SolidBrush(modColorFunctions.cRGB(117, 120, 138));
-				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 2), sf);
+				e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 5, Bounds.Height - 2), sf);
 			}
 			else if (s == States.MouseOver) {
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(100, 127, 205)));
-					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
+					e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 3, Bounds.Top + 3, Bounds.Width - 5, Bounds.Height - 2), sf);
 					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(100, 127, 205));
-				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 2), sf);
+				e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 5, Bounds.Height - 2), sf);
 			}
 			else {
 				if (TextEffects) {
 					b = new SolidBrush(Color.FromArgb(64, modColorFunctions.cRGB(47, 74, 143)));
-					e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 3, My.Top + 3, My.Width - 5, My.Height - 2), sf);
+					e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 3, Bounds.Top + 3, Bounds.Width - 5, Bounds.Height - 2), sf);
 					b.Dispose();
 				}
 				b = new SolidBrush(modColorFunctions.cRGB(47, 74, 143));
-				e.Graphics.DrawString(text, font, b, new RectangleF(My.Left + 2, My.Top + 2, My.Width - 5, My.Height - 2), sf);
+				e.Graphics.DrawString(text, font, b, new RectangleF(Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 5, Bounds.Height - 2), sf);
 			}
 			b.Dispose();
 			sf.Dispose();
