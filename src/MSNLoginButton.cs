@@ -90,7 +90,7 @@ namespace tordeLio.Theme
 		private void DrawDownButtonBody(PaintEventArgs e) {
 			Color c1;
 			Color c2;
-			ColorBlend cb = new ColorBlend();
+			ColorBlend cb;
 			LinearGradientBrush b;
 			Brush solid = new SolidBrush(modColorFunctions.cRGB(123, 140, 196));
 			e.Graphics.FillRectangle(solid, Bounds.Left + 2, Bounds.Top + 2, Bounds.Width - 3, Bounds.Height - 3);
@@ -156,7 +156,7 @@ namespace tordeLio.Theme
 		private void DrawButtonBody(PaintEventArgs e) {
 			Color c1;
 			Color c2;
-			ColorBlend cb = new ColorBlend();
+			ColorBlend cb;
 			LinearGradientBrush b;
 			Brush solid = new SolidBrush(modColorFunctions.cRGB(238, 163, 53));
 			e.Graphics.FillRectangle(solid, Bounds.Left + 1, Bounds.Top + 1, Bounds.Width - 3, Bounds.Height - 3);
@@ -215,7 +215,7 @@ namespace tordeLio.Theme
 			else if (state == States.Disabled) DrawDisabledButtonBody(e);
 		}
 
-		public object DrawText(PaintEventArgs e, States s, string text, System.Drawing.Font font) {
+		public object DrawText(PaintEventArgs e, States s, string text, Font font) {
 			Brush b;
 			
 			StringFormat sf = new StringFormat();
